@@ -1,0 +1,7 @@
+[System.Serializable]
+public class PlayerData
+{
+    public float currHealth;
+    public float maxHealth;
+    public HealthBar healthbar;
+}
