@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.UI;
 
 /// <summary>
 /// Builds the scene's objects as the editor would hold them.
@@ -14,9 +15,29 @@ public static class Scene
         return gameObject.AddComponent<T>();
     }
 
+    /// <summary>
+    /// The player with its body, whip, health bar, ability bar and material; it whips straight up.
+    /// </summary>
     public static PlayerController Player(float x = 0)
     {
         var player = Add<PlayerController>("player", x);
+        player.rb = player.gameObject.AddComponent<Rigidbody2D>();
+        player.whipJoint = player.gameObject.AddComponent<DistanceJoint2D>();
+        player.lineRenderer = player.gameObject.AddComponent<LineRenderer>();
+        player.whipJoint.enabled = player.lineRenderer.enabled = false;
+        player.whipCastEnd = new GameObject("whipCastEnd").transform;
+        player.whipCastEnd.parent = player.transform;
+        player.whipCastEnd.localPosition = new Vector3(0, 5);
+        player.whipPoint = new GameObject("whipPoint").transform;
+        player.whipLayer = 1 << 6;
+        player.playerMaterial = new Material();
+        var ui = new GameObject("ui");
+        player.playerData = new PlayerData { currHealth = 10, maxHealth = 10, healthbar = ui.AddComponent<HealthBar>() };
+        player.playerData.healthbar.slider = ui.AddComponent<Slider>();
+        player.playerData.healthbar.slider.maxValue = player.playerData.healthbar.slider.value = 10;
+        player.abilityUI = ui.AddComponent<AbilityUI>();
+        player.abilityUI.slider = ui.AddComponent<Slider>();
+        player.abilityUI.currentIcon = ui.AddComponent<Image>();
         return player;
     }
 
