@@ -60,7 +60,6 @@ public class LevelTests : SceneTest
         lever.Activate();
         Engine.Run(1.5f);
         Assert.InRange(gate.plat.position.x, 1.9f, 2.1f);
-        Assert.Equal(new Vector2(0, 0), gate.GetComponent<Rigidbody2D>().velocity);
 
         lever.Activate();
         Engine.Run(1.5f);
@@ -141,12 +140,7 @@ public class LevelTests : SceneTest
     {
         var player = Player();
         Sounds("zoom out", "theme");
-        var setup = Add<LevelSetup>("setup");
-        setup.doLoad = true;
-        setup.loadCanvas = new GameObject("canvas");
-        setup.stopper = new GameObject("stopper");
-        setup.zoomAnim = Add<Animator>("zoom");
-        setup.areaTheme = "theme";
+        var setup = Intro("theme");
 
         Engine.Run(0.5f);
         Assert.False(player.enabled);

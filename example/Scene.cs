@@ -34,11 +34,23 @@ public static class Scene
         var ui = new GameObject("ui");
         player.playerData = new PlayerData { currHealth = 10, maxHealth = 10, healthbar = ui.AddComponent<HealthBar>() };
         player.playerData.healthbar.slider = ui.AddComponent<Slider>();
-        player.playerData.healthbar.slider.maxValue = player.playerData.healthbar.slider.value = 10;
+        player.playerData.healthbar.slider.maxValue = 10;
+        player.playerData.healthbar.slider.value = 10;
         player.abilityUI = ui.AddComponent<AbilityUI>();
         player.abilityUI.slider = ui.AddComponent<Slider>();
         player.abilityUI.currentIcon = ui.AddComponent<Image>();
         return player;
+    }
+
+    public static LevelSetup Intro(string areaTheme)
+    {
+        var setup = Add<LevelSetup>("level setup");
+        setup.doLoad = true;
+        setup.loadCanvas = new GameObject("load canvas");
+        setup.stopper = new GameObject("stopper");
+        setup.zoomAnim = Add<Animator>("zoom");
+        setup.areaTheme = areaTheme;
+        return setup;
     }
 
     public static AudioManager Sounds(params string[] names)
