@@ -40,8 +40,7 @@ public class GreenColorState : ColorBaseState
         if (hit)
         {
             GameObject.FindGameObjectWithTag("AudioM").GetComponent<AudioManager>().Play("whip");
-            // Swing physics values; StopSecondaryAbility restores gravity, acceleration,
-            // decceleration and mass but leaves speed at 23.
+            // Swing physics values; StopSecondaryAbility restores them.
             playerScript.gravityPower = 15;
             playerScript.speed = 23;
             playerScript.acceleration = 8;
@@ -63,6 +62,7 @@ public class GreenColorState : ColorBaseState
     public override void StopSecondaryAbility(PlayerController playerScript)
     {
         playerScript.gravityPower = 4;
+        playerScript.speed = 10;
         playerScript.acceleration = 9;
         playerScript.decceleration = 5;
         playerScript.rb.mass = 1;

@@ -81,7 +81,7 @@ public class PlayerTests : SceneTest
         Assert.Equal("sound whip" + Environment.NewLine, output.ToString());
 
         player.Secondary(Release);
-        Assert.Equal(new[] { 4f, 23, 9, 5, 1 }, new[] { player.gravityPower, player.speed, player.acceleration, player.decceleration, player.rb.mass });
+        Assert.Equal(new[] { 4f, 10, 9, 5, 1 }, new[] { player.gravityPower, player.speed, player.acceleration, player.decceleration, player.rb.mass });
         Assert.False(player.whipJoint.enabled || player.lineRenderer.enabled);
 
         anchor.gameObject.layer = 0;
