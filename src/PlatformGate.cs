@@ -108,11 +108,11 @@ public class PlatformGate : MonoBehaviour
     /// Carries the crank amount across to the new crank so the platform does not jump when
     /// switching.
     /// </summary>
-    public void NewCrank(GameObject nC)
+    public void NewCrank(GameObject newCrank)
     {
-        float temp = crank.GetComponentInChildren<levelSwitch>().amountCranked;
-        crank = nC;
-        crank.GetComponentInChildren<levelSwitch>().amountCranked = temp;
+        float amountCranked = crank.GetComponentInChildren<levelSwitch>().amountCranked;
+        crank = newCrank;
+        crank.GetComponentInChildren<levelSwitch>().amountCranked = amountCranked;
     }
 
     /// <summary>

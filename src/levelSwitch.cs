@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class levelSwitch : MonoBehaviour
 {
-    SpriteRenderer sR;
+    SpriteRenderer spriteRenderer;
 
     bool spinningInward = true;
     public float growthRate;
@@ -21,7 +21,7 @@ public class levelSwitch : MonoBehaviour
     // Start is called before the first frame update
     public void Start()
     {
-        sR = gameObject.GetComponent<SpriteRenderer>();
+        spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
     }
 
     // Update is called once per frame
@@ -47,18 +47,18 @@ public class levelSwitch : MonoBehaviour
             // Sprite width swings between 2 and 14 to fake rotation, faster as |currGrowth| rises.
             if (spinningInward)
             {
-                sR.size = new Vector2(sR.size.x - (Mathf.Abs(currGrowth) / 1.4f) * Time.deltaTime * 120, sR.size.y);
+                spriteRenderer.size = new Vector2(spriteRenderer.size.x - (Mathf.Abs(currGrowth) / 1.4f) * Time.deltaTime * 120, spriteRenderer.size.y);
 
-                if (sR.size.x < 2)
+                if (spriteRenderer.size.x < 2)
                 {
                     spinningInward = false;
                 }
             }
             else
             {
-                sR.size = new Vector2(sR.size.x + (Mathf.Abs(currGrowth) / 1.4f) * Time.deltaTime * 120, sR.size.y);
+                spriteRenderer.size = new Vector2(spriteRenderer.size.x + (Mathf.Abs(currGrowth) / 1.4f) * Time.deltaTime * 120, spriteRenderer.size.y);
 
-                if (sR.size.x > 14)
+                if (spriteRenderer.size.x > 14)
                 {
                     spinningInward = true;
                 }
@@ -66,9 +66,9 @@ public class levelSwitch : MonoBehaviour
         }
         else
         {
-            if(sR.size.x < 14)
+            if(spriteRenderer.size.x < 14)
             {
-                sR.size += new Vector2(0.2f, 0);
+                spriteRenderer.size += new Vector2(0.2f, 0);
             }
             
             // Clamps to zero so unwinding never leaves a negative crank amount.
