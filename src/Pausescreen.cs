@@ -27,15 +27,13 @@ public class Pausescreen : MonoBehaviour
             active = true;
             // Zero timescale halts physics and deltaTime-driven scripts while paused.
             Time.timeScale = 0;
-            return;
         }
-        else if (active)
+        else
         {
             FindObjectOfType<PlayerController>().enabled = true;
             gameObject.SetActive(false);
             active = false;
             Time.timeScale = 1;
-            return;
         }
     }
 }

@@ -89,13 +89,13 @@ public class PlatformGate : MonoBehaviour
             {
                 open = true;
                 direction = destination.position - plat.position;
-                rb.velocity = new Vector2(direction.x, direction.y).normalized * speed;
+                rb.velocity = direction.normalized * speed;
             }
             else if (reversable)
             {
                 open = false;
                 direction = startingPos - plat.position;
-                rb.velocity = new Vector2(direction.x, direction.y).normalized * speed;
+                rb.velocity = direction.normalized * speed;
             }
         }
         else
